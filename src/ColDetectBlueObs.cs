@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Has no fields or behaviour beyond the empty constructor.
+/// </summary>
+public class ColDetectBlueObs : MonoBehaviour {
+
+    public ColDetectBlueObs()
+    {
+    }
+}
