@@ -12,6 +12,8 @@ using System.Net.Sockets;
 /// </summary>
 public class DownloadNewXML : MonoBehaviour {
 
+    public string url = "https://config.example/panda/pandaxml2.xml";
+
     /// <summary>
     /// Fetches only when a network is reported reachable. Otherwise the values stored by an earlier
     /// run stay in PlayerPrefs.
@@ -43,7 +45,6 @@ public class DownloadNewXML : MonoBehaviour {
         // code for android
         try
         {
-            string url = "https://config.example/panda/pandaxml2.xml";
             XmlDocument xmldoc = new XmlDocument();
             XmlReader reader = XmlReader.Create(url);
 

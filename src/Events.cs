@@ -8,7 +8,7 @@ using Facebook.Unity;
 /// </summary>
 public class Events : MonoBehaviour {
 
-    public WindowSelector windowSelector;
+    public UIManager windowSelector;
     
     //Facebook Url
     public string shareOnFacebookURL;
@@ -39,13 +39,13 @@ public class Events : MonoBehaviour {
     public void startGameplay()
     {
 
-        windowSelector.selectGameplayPanel();
+        windowSelector.OpenHudPanel();
 
     }
 
 	public void gameOver(){
 
-        windowSelector.selectGameOverPanel();
+        windowSelector.OpenGameOverPanel();
 
 	}
 	
@@ -65,7 +65,7 @@ public class Events : MonoBehaviour {
 	/// </summary>
 	void restart(){
 
-        windowSelector.selectLoadingPanel();
+        windowSelector.OpenLoadingPanel();
 
         Application.LoadLevel(Application.loadedLevel);
 

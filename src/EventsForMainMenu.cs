@@ -8,7 +8,7 @@ using Facebook.Unity;
 /// </summary>
 public class EventsForMainMenu : MonoBehaviour {
 
-    public WindowSelectorForMainMenu windowSelector;
+    public UIManager windowSelector;
 
     bool audioFlag;
     public string shareOnFacebookURL;
@@ -29,7 +29,7 @@ public class EventsForMainMenu : MonoBehaviour {
 	/// The main menu panel is shown as soon as the scene starts.
 	/// </summary>
 	void Start () {
-        windowSelector.selectMainMenu();
+        windowSelector.OpenMainMenuPanel();
 
 	}
 
@@ -45,7 +45,7 @@ public class EventsForMainMenu : MonoBehaviour {
 
 	void startGame(){
 
-        windowSelector.selectLoadingPanel();
+        windowSelector.OpenMenuLoadingPanel();
 
         Application.LoadLevel("GameplayScene");
 

@@ -134,12 +134,13 @@ public class GameStateManager : MonoBehaviour {
             GoogleAdsManager.ShowInterstitial();
         }
 	}
+}
 
 	#region Enum definition
 	internal enum GameStates
 	{
-		Playing = 0,
+		Start = 0,
 		GameOver
 	};
 	#endregion
-}
+

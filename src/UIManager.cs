@@ -4,7 +4,7 @@ using UnityEngine;
 /// Exists in both scenes, but each scene assigns only its own panels; calling the other scene's
 /// methods would touch unassigned references.
 /// </summary>
-internal sealed class UIManager : MonoBehaviour
+public sealed class UIManager : MonoBehaviour
 {
 	private static UIManager instance;
 
@@ -114,6 +114,12 @@ internal sealed class UIManager : MonoBehaviour
 		GameOverPanel.SetActive(false);
 	}
 	
+	internal void OpenMainMenuPanel()
+	{
+		CloseAllMenuPanels();
+		MainMenuPanel.SetActive(true);
+	}
+
 	internal void OpenMenuLoadingPanel()
 	{
 		CloseAllMenuPanels();
@@ -124,6 +130,12 @@ internal sealed class UIManager : MonoBehaviour
 	{
 		CloseAllGamePanels();
 		GameOverPanel.SetActive(true);
+	}
+
+	internal void OpenHudPanel()
+	{
+		CloseAllGamePanels();
+		HudPanel.SetActive(true);
 	}
 
 	internal void OpenLoadingPanel()
