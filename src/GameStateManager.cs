@@ -143,4 +143,3 @@ public class GameStateManager : MonoBehaviour {
 		GameOver
 	};
 	#endregion
-

@@ -197,7 +197,6 @@ namespace UnityEngine
 
     public class Time
     {
-        public static float deltaTime => Host.dt;
         public static float smoothDeltaTime => Host.dt;
         public static float time => Host.frames * Host.dt;
         public static float realtimeSinceStartup => time;
