@@ -42,7 +42,7 @@ namespace UnityEngine
         /// <summary>A new start of the program: no objects, time from zero, PlayerPrefs read from the file (null: memory only).</summary>
         public static void Start(string playerPrefsFile)
         {
-            objects.ToList().ForEach(Remove);
+            objects.Where(o => o.transform.parent == null).ToList().ForEach(Remove);
             doomed.Clear();
             timers.Clear();
             pendingLoad = null;
