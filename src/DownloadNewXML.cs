@@ -5,6 +5,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using System;
 using System.Net.Sockets;
+using System.Globalization;
 
 /// <summary>
 /// Fetches settings from a remote XML file and stores them in PlayerPrefs for other scripts to
@@ -46,9 +47,10 @@ public class DownloadNewXML : MonoBehaviour {
         try
         {
             XmlDocument xmldoc = new XmlDocument();
-            XmlReader reader = XmlReader.Create(url);
-
-            xmldoc.Load(reader);
+            using (XmlReader reader = XmlReader.Create(url))
+            {
+                xmldoc.Load(reader);
+            }
 
             // A missing node leaves parentNode null, and the next line throws. The catch then
             // skips every later key and the Save call.
@@ -57,9 +59,9 @@ public class DownloadNewXML : MonoBehaviour {
             string val = parentNode.InnerText;
             
             float resultFloat;
-            // An unparsable value leaves the stored key unchanged. TryParse follows the current
-            // culture's decimal separator.
-            bool isParsable = Single.TryParse(val, out resultFloat);
+            // An unparsable value leaves the stored key unchanged. A dot is the decimal separator
+            // whatever the current culture.
+            bool isParsable = Single.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out resultFloat);
 
             if (isParsable)
             {
@@ -68,7 +70,7 @@ public class DownloadNewXML : MonoBehaviour {
 
             parentNode = xmldoc.DocumentElement.SelectSingleNode("/Settings/maxVelocity");
             val = parentNode.InnerText;
-            isParsable = Single.TryParse(val, out resultFloat);
+            isParsable = Single.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out resultFloat);
 
             if (isParsable)
             {
@@ -84,7 +86,7 @@ public class DownloadNewXML : MonoBehaviour {
             parentNode = xmldoc.DocumentElement.SelectSingleNode("/Settings/acceleration");
             val = parentNode.InnerText;
 
-            isParsable = Single.TryParse(val, out resultFloat);
+            isParsable = Single.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out resultFloat);
             if (isParsable)
             {
                 PlayerPrefs.SetFloat("acceleration", resultFloat);
@@ -100,7 +102,7 @@ public class DownloadNewXML : MonoBehaviour {
 
             parentNode = xmldoc.DocumentElement.SelectSingleNode("/Settings/minObstacleHeight");
             val = parentNode.InnerText;
-            isParsable = Single.TryParse(val, out resultFloat);
+            isParsable = Single.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out resultFloat);
             if (isParsable)
             {
                 PlayerPrefs.SetFloat("minObstacleHeight", resultFloat);
@@ -108,7 +110,7 @@ public class DownloadNewXML : MonoBehaviour {
 
             parentNode = xmldoc.DocumentElement.SelectSingleNode("/Settings/maxObstacleHeight");
             val = parentNode.InnerText;
-            isParsable = Single.TryParse(val, out resultFloat);
+            isParsable = Single.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out resultFloat);
             if (isParsable)
             {
                 PlayerPrefs.SetFloat("maxObstacleHeight", resultFloat);
@@ -116,7 +118,7 @@ public class DownloadNewXML : MonoBehaviour {
 
             parentNode = xmldoc.DocumentElement.SelectSingleNode("/Settings/minGapHeight");
             val = parentNode.InnerText;
-            isParsable = Single.TryParse(val, out resultFloat);
+            isParsable = Single.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out resultFloat);
             if (isParsable)
             {
                 PlayerPrefs.SetFloat("minGapHeight", resultFloat);
@@ -124,7 +126,7 @@ public class DownloadNewXML : MonoBehaviour {
 
             parentNode = xmldoc.DocumentElement.SelectSingleNode("/Settings/maxGapHeight");
             val = parentNode.InnerText;
-            isParsable = Single.TryParse(val, out resultFloat);
+            isParsable = Single.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out resultFloat);
             if (isParsable)
             {
                 PlayerPrefs.SetFloat("maxGapHeight", resultFloat);

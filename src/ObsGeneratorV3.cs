@@ -76,7 +76,7 @@ public class ObsGeneratorV3 : MonoBehaviour {
 
     public void GenerateInitialObstacles()
     {
-        // Raises currentPosition.y by a random gap before this band is placed.
+        // Raises currentPosition.y past the previous band by a random gap before this band is placed.
         SetProperties();
 
         parent = new GameObject("Group");
@@ -182,10 +182,10 @@ public class ObsGeneratorV3 : MonoBehaviour {
             }
         }
 
-        // A gap between minGapHeight and maxGapHeight, both inclusive. Only this gap advances
-        // currentPosition.y.
+        // A gap between minGapHeight and maxGapHeight, both inclusive. The previous band's height and
+        // this gap advance currentPosition.y.
         emptySpaceHeight = UnityEngine.Random.Range(ObsGeneratorV3.minGapHeight, ObsGeneratorV3.maxGapHeight);
-        currentPosition.y = currentPosition.y + emptySpaceHeight;
+        currentPosition.y = currentPosition.y + areaInterval + emptySpaceHeight;
     }
 
     public void randomYellowAsteroidGenerator(Vector3 currentPositionVector, Vector3 upperPositionVector, Vector3 lowerPositionVector, int indexOfAsteroidBundle,Transform parent) {

@@ -81,12 +81,12 @@ public class ObsGeneratorV4 : MonoBehaviour {
         asteroidGeneratorPosition = asteroidGenerator.transform.position;
         barHeight = UnityEngine.Random.Range(minBarHeight, maxBarHeight);
 
-        // Writes to the referenced prefab's own scale, so every later instance of it uses barWidth
-        // for both axes.
+        // Writes to the referenced prefab's own scale, barWidth across and the random bar height up,
+        // so the instance made below copies both.
         Vector3 theScale = blueObstacleForRandom.transform.localScale;
 
         theScale.x = barWidth;
-        theScale.y = barWidth;
+        theScale.y = barHeight;
 
         blueObstacleForRandom.transform.localScale = theScale;
 

@@ -65,11 +65,11 @@ public class GameplayTests
     {
         Play.Gameplay(() => FixedBands(50, 10));
         List<AsteroidControls> bands = Bands;
-        Assert.Equal(new[] { 50f, 100f, 150f, 200f }, bands.Select(b => b.bottomLine.position.y));
-        Assert.Equal(new[] { 60f, 110f, 160f, 210f }, bands.Select(b => b.aboveLine.position.y));
+        Assert.Equal(new[] { 50f, 110f, 170f, 230f }, bands.Select(b => b.bottomLine.position.y));
+        Assert.Equal(new[] { 60f, 120f, 180f, 240f }, bands.Select(b => b.aboveLine.position.y));
         Assert.True(Play.Until(() => Bands[0] != bands[0]));
         Assert.True(bands[0] == null);
-        Assert.Equal(new[] { 100f, 150f, 200f, 250f }, Bands.Select(b => b.bottomLine.position.y));
+        Assert.Equal(new[] { 110f, 170f, 230f, 290f }, Bands.Select(b => b.bottomLine.position.y));
     }
 
     [Fact]

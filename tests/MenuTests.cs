@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using GooglePlayGames;
 using UnityEngine;
@@ -18,9 +19,14 @@ public class MenuTests
     [Fact]
     public void RemoteSettingsAreStoredAndTheirVersionSent()
     {
-        string output = Play.Splash(Path.Combine(Play.Repo(), "stubs", "config", "pandaxml2.xml"));
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        string output;
+        try { output = Play.Splash(Path.Combine(Play.Repo(), "stubs", "config", "pandaxml2.xml")); }
+        finally { CultureInfo.CurrentCulture = culture; }
         Assert.Contains("Analytics: V | 2", output);
         Assert.Equal(6, PlayerPrefs.GetFloat("initialVelocity"));
+        Assert.Equal(0.05f, PlayerPrefs.GetFloat("acceleration"));
         Assert.Equal("True", PlayerPrefs.GetString("isTiered"));
         Assert.Equal("Blue", PlayerPrefs.GetString("initialPandaColor"));
         Assert.Equal(70, PlayerPrefs.GetFloat("maxGapHeight"));

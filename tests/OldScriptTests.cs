@@ -141,7 +141,7 @@ public class OldScriptTests
         Assert.All(Clones("Green"), o => Assert.InRange(o.transform.localScale.x, 2, 4));
         Assert.All(Clones("Blue"), o => Assert.InRange(o.transform.localScale.x, 5, 6));
 
-        (ObsGeneratorV4.minBarHeight, ObsGeneratorV4.maxBarHeight, ObsGeneratorV4.minGapHeight, ObsGeneratorV4.maxGapHeight) = (1, 3, 10, 10);
+        (ObsGeneratorV4.minBarHeight, ObsGeneratorV4.maxBarHeight, ObsGeneratorV4.minGapHeight, ObsGeneratorV4.maxGapHeight) = (2, 2, 10, 10);
         Play.Scene("BarSpawnerScene", () =>
         {
             var camera = Add<Camera>("Main Camera");
