@@ -17,7 +17,7 @@ public static class Scenes
         Host.AddScene("GameplayScene", Gameplay);
     }
 
-    static GameObject Make(string name, GameObject parent = null, bool active = true)
+    internal static GameObject Make(string name, GameObject parent = null, bool active = true)
     {
         var go = new GameObject(name);
         go.transform.parent = parent?.transform;
@@ -25,7 +25,7 @@ public static class Scenes
         return go;
     }
 
-    static T Add<T>(string name, GameObject parent = null) where T : Component, new() => Make(name, parent).AddComponent<T>();
+    internal static T Add<T>(string name, GameObject parent = null) where T : Component, new() => Make(name, parent).AddComponent<T>();
 
     static Text Label(string name, GameObject panel, string text)
     {

@@ -3,19 +3,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
+using static Scenes;
 
 public class OldScriptTests
 {
-    static GameObject Make(string name, bool active = true, float y = 0)
-    {
-        var go = new GameObject(name);
-        go.transform.position = new Vector3(0, y, 0);
-        go.SetActive(active);
-        return go;
-    }
-
-    static T Add<T>(string name) where T : Component, new() => Make(name).AddComponent<T>();
-
     static GameObject[] Clones(string name) =>
         Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(o => o.name == name + "(Clone)").ToArray();
 
@@ -27,9 +18,9 @@ public class OldScriptTests
         Play.Scene("OldGameplayScene", () =>
         {
             ui = Add<UIManager>("UIManager");
-            ui.HudPanel = Make("HudPanel", false);
-            ui.GameOverPanel = Make("GameOverPanel", false);
-            ui.LoadingPanel = Make("LoadingPanel", false);
+            ui.HudPanel = Make("HudPanel", null, false);
+            ui.GameOverPanel = Make("GameOverPanel", null, false);
+            ui.LoadingPanel = Make("LoadingPanel", null, false);
             events = Add<Events>("Events");
             events.windowSelector = ui;
             events.menuClickAudio = Add<AudioSource>("ClickSound");
@@ -48,8 +39,8 @@ public class OldScriptTests
         Play.Scene("OldMainMenuScene", () =>
         {
             ui = Add<UIManager>("UIManager");
-            ui.MainMenuPanel = Make("MainMenuPanel", false);
-            ui.MenuLoadingPanel = Make("MenuLoadingPanel", false);
+            ui.MainMenuPanel = Make("MainMenuPanel", null, false);
+            ui.MenuLoadingPanel = Make("MenuLoadingPanel", null, false);
             menu = Add<EventsForMainMenu>("EventsForMainMenu");
             menu.windowSelector = ui;
             menu.menuButtonAudio = Add<AudioSource>("ButtonSound");
@@ -117,7 +108,9 @@ public class OldScriptTests
         {
             Make("BlueObstacleForRandom");
             Make("GreenObstacleForRandom");
-            Make("Spawner", y: 10).AddComponent<RandomObstacleGenerator>().spawnFreqInSecs = 1;
+            var spawner = Add<RandomObstacleGenerator>("Spawner");
+            spawner.transform.position = new Vector3(0, 10, 0);
+            spawner.spawnFreqInSecs = 1;
         });
         Host.Run(1.9f);
         Assert.Empty(Clones("BlueObstacleForRandom").Concat(Clones("GreenObstacleForRandom")));
