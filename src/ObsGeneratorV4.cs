@@ -113,11 +113,9 @@ public class ObsGeneratorV4 : MonoBehaviour {
 
         
         GameObject asteroidObj;
-        Vector3 tempVector;
 
         float barHeight;
         float tempForPosition;
-        float tempForScaleY;
         float tempForPositionX;
         int asteroidBundleAmount = 1;
 
@@ -177,7 +175,6 @@ public class ObsGeneratorV4 : MonoBehaviour {
 
         float barHeight;
         float tempForPosition;
-        float tempForScaleY;
         float tempForPositionX;
         int asteroidBundleAmount = 1;
 
