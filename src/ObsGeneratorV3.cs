@@ -40,7 +40,7 @@ public class ObsGeneratorV3 : MonoBehaviour {
 
     Vector3 asteroidGeneratorPosition;
 
-    Vector3 currentPosition = new Vector3(0f, 0f, 0f);
+    Vector3 currentPosition = Vector3.zero;
 
     private GameObject parent;
     private GameObject bottom;

@@ -74,7 +74,7 @@ public class ObsGeneratorV4 : MonoBehaviour {
     
     void spawnRandomObstaclePair() {
 
-        Vector3 currentPositionVector = new Vector3(0f, 0f, 0f);
+        Vector3 currentPositionVector = Vector3.zero;
         // Spawn height is this object's y plus a random gap. This code never advances that
         // position.
         currentPositionVector = gameObject.transform.position;

@@ -36,7 +36,7 @@ public class RandomObstacleGenerator : MonoBehaviour {
     {
         // This resets the inspector value every spawn, so obstacles always appear exactly at the
         // generator's position.
-        randomPositionGap = new Vector3(0, 0, 0);
+        randomPositionGap = Vector3.zero;
         // The int overload excludes the upper bound, so this yields 1 or 2, green or blue with
         // equal odds.
         tempForColor = Random.Range(1, 3);

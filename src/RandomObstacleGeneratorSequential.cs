@@ -66,7 +66,7 @@ public class RandomObstacleGeneratorSequential : MonoBehaviour
 
     void spawnRandomObstacle()
     {
-        randomPositionGap = new Vector3(0, 0, 0);
+        randomPositionGap = Vector3.zero;
 
 		tempForScale = Random.Range(minScaleXGreenObs, maxScaleXGreenObs);
 		
