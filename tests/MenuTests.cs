@@ -56,7 +56,7 @@ public class MenuTests
     public void MenuShowsTheHighScoreStoredBeforeARestart()
     {
         string file = Play.TempFile();
-        Play.Start("GameplayScene", file, () => PlayerPrefs.SetFloat("maxVelocity", 20));
+        Play.Gameplay(prefsFile: file);
         Play.Score(1);
         Play.Crash();
         Host.Press(KeyCode.Escape);
@@ -104,7 +104,7 @@ public class MenuTests
         {
             Play.Splash();
             Host.Run(2.1f);
-            PlayerPrefs.SetFloat("maxVelocity", 20);
+            Play.SafeTopSpeed();
             ButtonEvents.Instance.ButtonPlay();
             Host.Frame();
             Play.Score(1);
@@ -144,7 +144,7 @@ public class MenuTests
     {
         Assert.Contains("Ad: BannerView", Play.Splash());
         Host.Run(2.1f);
-        PlayerPrefs.SetFloat("maxVelocity", 20);
+        Play.SafeTopSpeed();
         ButtonEvents.Instance.ButtonPlay();
         Host.Frame();
         GameStateManager.PlayedGameCount = 0;

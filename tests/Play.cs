@@ -32,10 +32,13 @@ static class Play
         return Output(() => Start("SplashScene", null, prefs));
     }
 
-    /// <summary>The gameplay scene at a top speed whose frames never step over a band's scoring window.</summary>
-    internal static void Gameplay(Action prefs = null) => Start("GameplayScene", null, () =>
+    /// <summary>A top speed whose frames never step over a band's scoring window.</summary>
+    internal static void SafeTopSpeed() => PlayerPrefs.SetFloat("maxVelocity", 20);
+
+    /// <summary>The gameplay scene at the safe top speed.</summary>
+    internal static void Gameplay(Action prefs = null, string prefsFile = null) => Start("GameplayScene", prefsFile, () =>
     {
-        PlayerPrefs.SetFloat("maxVelocity", 20);
+        SafeTopSpeed();
         prefs?.Invoke();
     });
 
